@@ -23,6 +23,7 @@ namespace POCDistance
         {
             // In-memory cache, local to this process.
             services.AddDistributedMemoryCache();
+            services.AddControllers();
             
             services.AddCors(options =>
             {
@@ -46,8 +47,7 @@ namespace POCDistance
             });
 
             services.AddSwaggerGen(c => {        
-                // The description text here does not describe this service's distance endpoints.
-                c.SwaggerDoc("v1", new OpenApiInfo { Title = "PocDistance", Version = "v1", Description= "Esse serviço irá Criar, Atualizar, Excluir, Listar e Listar por Id. Baseado no model: Transacao" });            
+                c.SwaggerDoc("v1", new OpenApiInfo { Title = "PocDistance", Version = "v1", Description= "Esse serviço irá Consultar uma localização por zip code e Calcular a distância em milhas entre dois zip codes." });            
 
                 // Documents a bearer JWT header in Swagger only; no authentication middleware is
                 // registered.

@@ -34,9 +34,8 @@ namespace POCDistance.Controllers
             {
                 // An unknown zip code ends up here as well, since the lookup throws when there is
                 // no match.
-                mensagem = $"Error Controller GetDistance for zipCode: {travelFrom} or zipCode: {travelTo}";
-                // No separator between the prefix and the exception message, and the inner
-                // exception is written out in full.
+                mensagem = $"Error Controller GetDistance for zipCode: {travelFrom} or zipCode: {travelTo}. ";
+                // The inner exception is written out in full.
                 mensagem += $"{e.Message}. Inner error message {e.InnerException}";
 
                 errorModel = new ErrorModel(){
@@ -65,7 +64,7 @@ namespace POCDistance.Controllers
             }
             catch (Exception e)
             {
-                mensagem = $"Error Controller GetZipCode for zipCode: {zipCode}";
+                mensagem = $"Error Controller GetZipCode for zipCode: {zipCode}. ";
                 mensagem += $"{e.Message}. Inner error message {e.InnerException}";
 
                 errorModel = new ErrorModel(){
