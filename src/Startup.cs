@@ -11,6 +11,7 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Microsoft.OpenApi.Models;
 using POCDistance.Controllers;
+using POCDistance.Models;
 using POCDistance.Service;
 
 namespace POCDistance
@@ -29,7 +30,7 @@ namespace POCDistance
             {
                 // Any origin, method and header; browsers may cache the preflight result for 2520
                 // seconds (42 minutes).
-                options.AddPolicy("SiteCors", builder => builder
+                options.AddPolicy(SecurityPolicy.SiteCorsPolicy, builder => builder
                 .AllowAnyHeader()
                 .AllowAnyMethod()
                 .AllowAnyOrigin()
@@ -41,7 +42,7 @@ namespace POCDistance
                 .Build()
                 );
 
-                options.AddPolicy("CoreCors", builder => builder
+                options.AddPolicy(SecurityPolicy.CoreCorsPolicy, builder => builder
                 .Build()
                 );   
             });
